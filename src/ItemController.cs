@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using SaveData;
+using static SaveData;
 
 /// <summary>
 /// アイテム取扱い用スクリプト

@@ -256,7 +256,7 @@ public class ItemManager : MonoBehaviour
             gameData.itemList.Add(setItemList);
 
             // セーブ
-            gameData.Save();
+            gameData.SaveAllData();
 
             // 全アイテムリスト
             ViewAllItemList(allItemPage);
