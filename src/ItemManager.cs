@@ -258,6 +258,9 @@ public class ItemManager : MonoBehaviour
             // セーブ
             gameData.SaveAllData();
 
+            // 各リストを作り直す
+            CreateItemTypeList();
+
             // 全アイテムリスト
             ViewAllItemList(allItemPage);
 
