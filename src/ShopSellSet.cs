@@ -56,8 +56,8 @@ public class ShopSellSet : MonoBehaviour {
 	public void ViewItemList(int page)
 	{
 		shopManager.sellPage = page;
-		scrollBase = GameObject.Find ("sellItemScrollBase");
-		scroll = GameObject.Find ("sellItemScroll");
+		scrollBase = transform.Find ("sellItemScrollBase").gameObject;
+		scroll = transform.Find ("sellItemScrollBase/sellItemScroll").gameObject;
 
 		// Destroy takes effect at frame end, so the old rows remain children until then.
 		foreach(Transform child in scroll.transform) {
