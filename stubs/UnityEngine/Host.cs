@@ -67,6 +67,9 @@ namespace UnityEngine {
 
 		/// <summary>One frame: Start, Update, coroutines, invokes, then the destroys that are due.</summary>
 		public static void Frame() {
+			// A tap or send between frames stands for the last frame's input: its destroys are done
+			// before this frame's Start, as Unity does them at the end of the frame they were asked in.
+			DestroyDue();
 			frame++;
 			Time.deltaTime = FrameTime;
 			for (int pass = 0; pass < 10; pass++) {
@@ -92,6 +95,10 @@ namespace UnityEngine {
 					Messages.Call(e.owner, m, false, null);
 				});
 			}
+			DestroyDue();
+		}
+
+		static void DestroyDue() {
 			foreach (var d in destroyQueue.ToList()) {
 				if (d.due > Now + 1e-6) continue;
 				destroyQueue.Remove(d);
