@@ -53,7 +53,6 @@ public class InfoBoardManager : MonoBehaviour {
 			if (www.text == null || www.text.Trim () == string.Empty) {
 				NonActiveInfoButton();
 				newInfoFlg = false;
-				yield break;
 			} else {
 				newInfoFlg = true;
 				newInfoStringArray = www.text.Split ('\n');
