@@ -333,7 +333,8 @@ namespace UnityEngine {
 				MethodInfo m = FindMethod(c.GetType(), name, hasArg ? 1 : 0, arg) ?? (hasArg ? FindMethod(c.GetType(), name, 0, null) : FindAny(c.GetType(), name));
 				if (m == null) continue;
 				received = true;
-				Call(c, m, hasArg && m.GetParameters().Length > 0, arg);
+				// As in Unity, a message to a method returning IEnumerator starts it as a coroutine.
+				if (Call(c, m, hasArg && m.GetParameters().Length > 0, arg) is IEnumerator routine) Host.StartCoroutine((MonoBehaviour)c, routine, name);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver! (" + g.name + ")");
