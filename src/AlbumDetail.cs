@@ -144,9 +144,8 @@ public class AlbumDetail : MonoBehaviour {
         else {
             //画像を呼び出す
             string path = Constant.WITTE_FILE_PATH;
-            // Existence is checked on persistentDataPath, but the load uses WITTE_FILE_PATH, so
-            // the two paths must point to the same folder.
-            if (File.Exists(Application.persistentDataPath + "/" + Constant.COSTUME_IMG_NAME[charaNo,selectNo] + ".png")) {
+            // The downloaded png is checked and loaded under persistentDataPath/download (WITTE_FILE_PATH).
+            if (File.Exists(Application.persistentDataPath + "/download/" + Constant.COSTUME_IMG_NAME[charaNo,selectNo] + ".png")) {
                 WWW www = new WWW(path + Constant.COSTUME_IMG_NAME[charaNo,selectNo] + ".png");
                 while (!www.isDone) { yield return null; }
                 Texture2D tex2D = www.textureNonReadable;
