@@ -82,7 +82,7 @@ namespace Example {
 			return s;
 		}
 
-		/// <summary>The active tree: names, texts, sprite names, switched-off images and buttons.</summary>
+		/// <summary>The active tree: names, texts, sprite names, switched-off images and buttons, animator triggers.</summary>
 		public static string Show(GameObject root) {
 			var sb = new StringBuilder();
 			if (root != null) Dump(root, 0, sb);
@@ -99,6 +99,7 @@ namespace Example {
 			}
 			if (g.GetComponent<Button>() is Button b && (!b.enabled || !b.interactable)) sb.Append(" (button off)");
 			if (g.GetComponent<Slider>() is Slider s) sb.Append(" =").Append(s.value.ToString("0.0", CultureInfo.InvariantCulture));
+			if (g.GetComponent<Animator>() is Animator a && a.lastTrigger != null) sb.Append(" <").Append(a.lastTrigger).Append('>');
 			sb.Append('\n');
 			foreach (Transform c in g.transform) if (c.gameObject.activeSelf) Dump(c.gameObject, depth + 1, sb);
 		}
