@@ -11,14 +11,14 @@ public class AppCManager : MonoBehaviour {
 	
 	void Awake () {
 		DontDestroyOnLoad(gameObject);
-		// Read once here; when non-zero, appCCloud and gameData are never assigned, so the gated
-		// methods below do nothing.
+		// Read once here; when non-zero, appCCloud is never assigned, so the gated methods below
+		// do nothing and GetCrystalCount reads gameData alone.
 		transferAPPC = PlayerPrefs.GetInt("TransferAppC",0);
+		game = GameObject.FindGameObjectWithTag("GameData");
+		gameData = game.GetComponent<GameData>();
 		if(transferAPPC == 0){
 			Debug.Log("AppCManager Awake START");
 			appCCloud = new AppCCloud().On(AppCCloud.API.PURCHASE).On(AppCCloud.API.DEVICE_SYNC).Start();
-			game = GameObject.FindGameObjectWithTag("GameData");
-			gameData = game.GetComponent<GameData>();
 			Debug.Log("AppCManager Awake END");
 		}
 	}
