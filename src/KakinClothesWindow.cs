@@ -295,6 +295,7 @@ public class KakinClothesWindow : MonoBehaviour {
 	public void BuyCostume() {
 		//消費クリスタル分を引く
 		gameData.crystal = gameData.crystal - COSTUME_CRYSTAL;
+		GameObject.Find ("AppCManager").GetComponent<AppCManager> ().SetCrystalToAppc ();
 		
 		// GA対応
 		if (GoogleAnalytics.instance) {
