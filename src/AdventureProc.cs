@@ -73,6 +73,7 @@ public class AdventureProc : MonoBehaviour {
 		chara.ResetPosition ();
 		if (round >= ROUND_COUNT) {
 			proc_status = ADV_PROC_STATUS.RESULT;
+			chara.ChangeStatus (AdventureChara.CHARA_ACTION.STOP);
 			Instantiate (resultWindowPref);
 			return;
 		}

@@ -10,6 +10,8 @@ using T2 = Constant.ADV_CARDSET_2_2_TYPE;
 
 public class AdventureTests {
 	static readonly string[] Dirs = { "up", "right", "down", "left" };
+	static readonly Color[] Colours = { Constant.ADV_RECRUIT_COLOR_FIG, Constant.ADV_RECRUIT_COLOR_MAG,
+		Constant.ADV_RECRUIT_COLOR_RNG, Constant.ADV_RECRUIT_COLOR_BRD, Constant.ADV_RECRUIT_COLOR_CLR };
 
 	static Transform Proc => Play.Find("AdventureProcWindow").transform;
 	static AdventureResultData Result => Proc.GetComponent<AdventureResultData>();
@@ -57,12 +59,13 @@ public class AdventureTests {
 			Assert.Equal(pd.partyDetail.name, row.Find("name").GetComponent<Text>().text);
 			Assert.Equal(pd.GetObjectiveString(), row.Find("objective").GetComponent<Text>().text);
 			Assert.Equal(pd.GetRecruitString(), row.Find("recruit").GetComponent<Text>().text);
+			Assert.Equal(Colours[pd.GetRecruit()], row.Find("recruit").GetComponent<Text>().color);
 		}
 		var p3 = (SaveAdvPartyData.PartyData)partys[3];
 		p3.recruit = Constant.ADV_RECRUIT_TYPE.RNG;
 		Play.Run("tap partyItem_3");
 		Assert.Equal(p3.partyDetail.name, Play.Find("PartySelectWindow(Clone)/textName").GetComponent<Text>().text);
-		Assert.Equal(Constant.ADV_RECRUIT_COLOR_RNG, Play.Find("textRecruit").GetComponent<Text>().color);
+		Assert.Equal(Colours[2], Play.Find("textRecruit").GetComponent<Text>().color);
 		Assert.Same(p3, Play.Find("AdventureWindow").GetComponent<AdventureManager>().activeParty);
 
 		// More than maxCarry items: the alert, no adventure; exactly maxCarry: it starts.
