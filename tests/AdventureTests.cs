@@ -203,7 +203,7 @@ public class AdventureTests {
 	}
 
 	[Fact]
-	public void CooldownEndsAfterTheChargeTimeOrTheResetMovie() {
+	public void CooldownEndsAfterTheChargeTimeOrTheResetItem() {
 		Begin(4, Constant.ADV_OBJECTIVE_TYPE.MONSTER, Constant.ADV_RECRUIT_TYPE.FIG);
 		NothingThreeTimesAndClose();
 		Button btnAdvTime = Play.Find("Set_UI").GetComponent<UIManager>().btnAdvTime;
@@ -212,14 +212,17 @@ public class AdventureTests {
 		Play.Run("wait 15");
 		Assert.True(Play.Data.advAvailableFlg && !btnAdvTime.enabled);
 
-		// Charging again after a restart; the reward movie sets advLastDate back ADV_RESET_TIME hours.
+		// Charging again after a restart; the item window's reset item sets advLastDate back ADV_RESET_TIME hours.
 		Play.Run("tap btnBack", "wait 1", "open AdventureWindow", "tap partyItem_0", "tap btnOK", "wait 2");
 		NothingThreeTimesAndClose();
 		Play.Restart();
 		btnAdvTime = Play.Find("Set_UI").GetComponent<UIManager>().btnAdvTime;
 		Play.Run("wait 1");
 		Assert.True(!Play.Data.advAvailableFlg && btnAdvTime.enabled);
-		Play.Run("send GameManager OnClickShowMovie_Adventure", "wait 1");
+		ItemData master = Play.Find("GameData").GetComponent<ItemController>().itemData;
+		Play.Data.itemList.Add(new SaveData.MyItemData { itemNo = ++Play.Data.uniqueItemNo, itemDetail = master.sheets[0].list[10] });
+		Play.Run("open ItemWindow", "tap allItemScroll/" + Play.Data.uniqueItemNo, "tap ItemUseAlert(Clone)/ok", "wait 1");
+		Assert.True(Play.Printed("toast: 冒険に行けるようになりました"));
 		Assert.InRange((DateTime.Now.AddHours(-Constant.ADV_RESET_TIME) - Play.Data.advLastDate).TotalSeconds, 0, 60);
 		Assert.True(Play.Data.advAvailableFlg && !btnAdvTime.enabled);
 	}
