@@ -47,6 +47,7 @@ public class KakinTests {
 		Assert.Equal(15, AppC);
 		Assert.True(Play.Data.costumeAry[3]);
 		Assert.Equal(3, Play.Data.costumeNo);
+		Assert.Contains("CharactorBody [chara0body_3]", Play.Show("CharactorSet"));
 	}
 
 	[Fact]
@@ -73,6 +74,7 @@ public class KakinTests {
 		Assert.Equal(15, AppC);
 		Assert.True(Play.Data.reformAry[5]);
 		Assert.Equal(5, Play.Data.reformNo);
+		Assert.Equal("background [event_bg_home_5]", Play.Show("Set_UI/background").Trim());
 	}
 
 	[Fact]
