@@ -34,7 +34,6 @@ public class SoundManager : MonoBehaviour {
 
 	public void PlayBGM (ENUM_BGM bgm, float volume, bool loop) {
 		string clip = bgm == ENUM_BGM.ENDING ? Constant.BGM_PRE_ENDING : Constant.BGM_HOME;
-		bgmSource.Stop ();
 		bgmSource.clip = Resources.Load<AudioClip> (BGM_DIR + clip);
 		bgmSource.volume = volume;
 		bgmSource.loop = loop;

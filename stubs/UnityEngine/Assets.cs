@@ -13,9 +13,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine {
 
-	public class ScriptableObject : Object {
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
-	}
+	public class ScriptableObject : Object { }
 
 	public class Texture2D : Object {
 		public int width, height;
@@ -307,13 +305,6 @@ namespace UnityEngine {
 			foreach (Transform child in src.transform.children.ToList())
 				if (!child.destroyed) Copy(child.gameObject, map, pairs).transform.SetParent(dt);
 			return g;
-		}
-
-		internal static ScriptableObject CloneScriptable(ScriptableObject so) {
-			var n = (ScriptableObject)Activator.CreateInstance(so.GetType(), true);
-			CopyFields(so, n, new Dictionary<Object, Object>());
-			n.name = so.name + "(Clone)";
-			return n;
 		}
 
 		static void CopyFields(object from, object to, Dictionary<Object, Object> map) {

@@ -20,8 +20,6 @@ namespace UnityEngine {
 
 		/// <summary>Every line the engine and the scripts printed, in order.</summary>
 		public static List<string> Output { get; } = new List<string>();
-		/// <summary>Errors logged by the engine: exceptions in scripts, messages without receivers.</summary>
-		public static List<string> Errors { get; } = new List<string>();
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested { get; set; }
 		/// <summary>The last scene Application.LoadLevel asked for.</summary>
@@ -33,24 +31,22 @@ namespace UnityEngine {
 		public static double Now { get { return frame * (double)FrameTime; } }
 		public static IReadOnlyList<GameObject> Roots { get { return roots.Where(r => !r.destroyed).ToList(); } }
 
-		class InvokeEntry { public MonoBehaviour owner; public string method; public double due; public float repeat; }
+		class InvokeEntry { public MonoBehaviour owner; public string method; public double due; }
 
 		public static void Print(string line) {
 			Output.Add(line);
 			if (Echo) Console.WriteLine(line);
 		}
 
-		internal static void Error(string line) {
-			Errors.Add(line);
-			Print("error: " + line);
-		}
+		/// <summary>Errors: exceptions in scripts, messages without receivers.</summary>
+		internal static void Error(string line) { Print("error: " + line); }
 
 		/// <summary>Clears the scene, the time, the recorded output and the cached assets.</summary>
 		public static void Reset() {
 			foreach (GameObject g in roots.ToList()) DestroyNow(g);
 			roots.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
 			frame = 0;
-			Output.Clear(); Errors.Clear();
+			Output.Clear();
 			QuitRequested = false; LoadedLevel = null;
 			Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Input.mousePosition = Vector3.zero; Input.pressed = false;
@@ -88,7 +84,7 @@ namespace UnityEngine {
 			foreach (InvokeEntry e in invokes.ToList()) {
 				if (e.due > Now + 1e-6 || !invokes.Contains(e)) continue;
 				if (e.owner.destroyed) { invokes.Remove(e); continue; }
-				if (e.repeat > 0) e.due += e.repeat; else invokes.Remove(e);
+				invokes.Remove(e);
 				Guard(() => {
 					MethodInfo m = Messages.FindMethod(e.owner.GetType(), e.method, 0, null);
 					if (m == null) throw new MissingMethodException("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
@@ -187,14 +183,11 @@ namespace UnityEngine {
 			invokes.RemoveAll(x => x.owner.destroyed);
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat) {
-			invokes.Add(new InvokeEntry { owner = owner, method = method, due = Now + time, repeat = repeat });
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time) {
+			invokes.Add(new InvokeEntry { owner = owner, method = method, due = Now + time });
 		}
 		internal static void CancelInvoke(MonoBehaviour owner, string method) {
-			invokes.RemoveAll(e => e.owner == owner && (method == null || e.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method) {
-			return invokes.Any(e => e.owner == owner && e.method == method);
+			invokes.RemoveAll(e => e.owner == owner && e.method == method);
 		}
 
 		/// <summary>Runs the routine to its first yield at once, as Unity does, then once a frame.</summary>
@@ -206,9 +199,9 @@ namespace UnityEngine {
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, string name, Coroutine which) {
+		internal static void StopCoroutines(MonoBehaviour owner, string name) {
 			foreach (Coroutine c in coroutines)
-				if (c.owner == owner && (which == null || c == which) && (name == null || c.methodName == name)) c.done = true;
+				if (c.owner == owner && c.methodName == name) c.done = true;
 		}
 
 		static void StepCoroutine(Coroutine c) {

@@ -10,7 +10,6 @@ using System.Reflection;
 namespace UnityEngine {
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 
 	public class Object {
 		[NonSerialized] string objName = "";
@@ -43,19 +42,7 @@ namespace UnityEngine {
 				GameObject clone = Cloner.Clone(c.gameObject, out var map);
 				return (T)map[c];
 			}
-			if (original is ScriptableObject so) return (T)(Object)Cloner.CloneScriptable(so);
 			throw new ArgumentException("Cannot instantiate " + original.GetType().Name);
-		}
-		public static T Instantiate<T>(T original, Transform parent) where T : Object {
-			T o = Instantiate(original);
-			GameObject g = o as GameObject ?? (o as Component)?.gameObject;
-			g?.transform.SetParent(parent);
-			return o;
-		}
-		public static T FindObjectOfType<T>() where T : Object {
-			foreach (GameObject g in Host.AllSceneObjects(true))
-				foreach (Component c in g.components) if (c is T t) return t;
-			return null;
 		}
 	}
 
@@ -89,7 +76,6 @@ namespace UnityEngine {
 				return p == null || p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value) {
 			if (active == value) return;
@@ -115,10 +101,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() {
-			foreach (GameObject g in Host.Tree(this, false)) { T c = g.GetComponent<T>(); if (c != null) return c; }
-			return default(T);
-		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) {
 			return Host.Tree(this, includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
 		}
@@ -143,10 +125,6 @@ namespace UnityEngine {
 			foreach (GameObject g in Host.AllSceneObjects(false)) if (g.tag == tag) return g;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) {
-			return Host.AllSceneObjects(false).Where(g => g.tag == tag).ToArray();
-		}
 	}
 
 	public class Component : Object {
@@ -159,20 +137,14 @@ namespace UnityEngine {
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
 		/// <summary>Engine components hook in here where Unity would initialise them on Awake.</summary>
 		internal virtual void OnEngineAwake() { }
 	}
 
 	public class Behaviour : Component {
 		public bool enabled = true;
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine {
@@ -189,18 +161,14 @@ namespace UnityEngine {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public class WaitForEndOfFrame : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour {
 		[NonSerialized] internal bool awoken, started;
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Host.CancelInvoke(this, null); }
+		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null, false); }
@@ -214,9 +182,7 @@ namespace UnityEngine {
 			var routine = (IEnumerator)Messages.Call(this, m, hasArg, value);
 			return Host.StartCoroutine(this, routine, methodName);
 		}
-		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName, null); }
-		public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(this, null, routine); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null, null); }
+		public void StopCoroutine(string methodName) { Host.StopCoroutines(this, methodName); }
 	}
 
 	public class Transform : Component, IEnumerable {
@@ -227,18 +193,13 @@ namespace UnityEngine {
 		public Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
-		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
-		public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
 
 		/// <summary>World position: the sum of the local positions up the hierarchy (no rotation or scale is simulated).</summary>
 		public Vector3 position {
 			get { return parentT == null ? localPosition : parentT.position + localPosition; }
 			set { localPosition = parentT == null ? value : value - parentT.position; }
 		}
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value.x, value.y, value.z); } }
 
 		/// <summary>Reparents, keeping the local values as they are.</summary>
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -267,14 +228,11 @@ namespace UnityEngine {
 			}
 			return t;
 		}
-		public Transform FindChild(string n) { return Find(n); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
 	public class RectTransform : Transform {
 		public Vector2 sizeDelta;
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 	}
 
 	/// <summary>Finds and calls methods by name, as SendMessage, Invoke and the UI's persistent calls do.</summary>

@@ -16,7 +16,6 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Host.Print("warning: " + message); }
 		public static void LogError(object message) { Host.Error(message == null ? "Null" : message.ToString()); }
 	}
 
@@ -31,7 +30,6 @@ namespace UnityEngine {
 			}
 		}
 		public static NetworkReachability internetReachability { get { return Host.Reachability; } }
-		public static string loadedLevelName { get { return Host.LoadedLevel; } }
 
 		public static void LoadLevel(string name) { Host.LoadedLevel = name; Host.Print("scene: " + name); }
 		public static void OpenURL(string url) { Host.Print("open url: " + url); }
@@ -54,7 +52,6 @@ namespace UnityEngine {
 
 	public static class Screen {
 		public static ScreenOrientation orientation = ScreenOrientation.Portrait;
-		public static int width = 640, height = 1136;
 	}
 
 	public static class SystemInfo {
@@ -71,18 +68,16 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		/// <summary>Screen and world share one scale here: the point keeps its coordinates.</summary>
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
 	}
 
 	public class Collider2D : Behaviour {
-		public Vector2 offset;
 		internal virtual bool Contains(Vector2 p) { return false; }
 	}
 
 	public class BoxCollider2D : Collider2D {
 		public Vector2 size = Vector2.one;
 		internal override bool Contains(Vector2 p) {
-			Vector2 c = (Vector2)transform.position + offset;
+			Vector2 c = transform.position;
 			return Math.Abs(p.x - c.x) <= size.x / 2 && Math.Abs(p.y - c.y) <= size.y / 2;
 		}
 	}
@@ -108,7 +103,6 @@ namespace UnityEngine {
 			triggers.Add(name);
 			if (events != null && events.TryGetValue(name, out string method)) gameObject.SendMessage(method);
 		}
-		public void ResetTrigger(string name) { triggers.Remove(name); }
 	}
 
 	/// <summary>Alive for its duration after it plays; plays on awake.</summary>
@@ -118,8 +112,6 @@ namespace UnityEngine {
 		[NonSerialized] double playedAt = double.NegativeInfinity;
 		internal override void OnEngineAwake() { if (playOnAwake) Play(); }
 		public void Play() { playedAt = Host.Now; }
-		public void Stop() { playedAt = double.NegativeInfinity; }
-		public bool isPlaying { get { return IsAlive(); } }
 		public bool IsAlive() { return Host.Now < playedAt + duration; }
 	}
 
@@ -131,13 +123,8 @@ namespace UnityEngine {
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public bool mute;
-		[NonSerialized] bool playing;
-		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; if (!mute) Host.Print("bgm: " + (clip != null ? clip.name : "none") + (loop ? " (loop)" : "")); }
-		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1f); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { if (!mute) Host.Print("sound: " + (c != null ? c.name : "none")); }
+		public void Play() { Host.Print("bgm: " + (clip != null ? clip.name : "none") + (loop ? " (loop)" : "")); }
+		public void PlayOneShot(AudioClip c, float volumeScale) { Host.Print("sound: " + (c != null ? c.name : "none")); }
 	}
 
 	/// <summary>Values kept in a file under persistentDataPath.</summary>
@@ -161,21 +148,16 @@ namespace UnityEngine {
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? v.GetInt32() : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 		static void Set(string key, object value) { Values[key] = JsonSerializer.SerializeToElement(value); Save(); }
 	}
 
 	/// <summary>Fetches at once: file:// from disk; http(s) from the folder named by the setting
 	/// WWW_SERVER_ROOT, by the URL's path, or over the network where that setting is absent.</summary>
-	public class WWW : IDisposable {
+	public class WWW {
 		public string url;
 		public byte[] bytes;
 		public string error;
@@ -212,8 +194,6 @@ namespace UnityEngine {
 				return new Texture2D(w, h) { name = Path.GetFileNameWithoutExtension(url) };
 			}
 		}
-		public Texture2D texture { get { return textureNonReadable; } }
-		public void Dispose() { }
 	}
 
 	internal static class Png {
@@ -252,7 +232,6 @@ namespace UnityEngine {
 	public static class JsonUtility {
 		static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, IgnoreReadOnlyProperties = true };
 		public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), options); }
-		public static string ToJson(object obj, bool prettyPrint) { return JsonSerializer.Serialize(obj, obj.GetType(), new JsonSerializerOptions(options) { WriteIndented = prettyPrint }); }
 		public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
 	}
 }

@@ -24,8 +24,6 @@ namespace UnityEngine.Events {
 		[NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction a) { listeners.Add(a); }
-		public void RemoveListener(UnityAction a) { listeners.Remove(a); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke() {
 			foreach (PersistentCall c in calls.ToList()) Call(c);
