@@ -22,8 +22,6 @@ namespace UnityEngine {
 		public static List<string> Output { get; } = new List<string>();
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool QuitRequested { get; set; }
-		/// <summary>The last scene Application.LoadLevel asked for.</summary>
-		public static string LoadedLevel { get; internal set; }
 		public static NetworkReachability Reachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		/// <summary>When false, printed lines are only recorded, not written to the console.</summary>
 		public static bool Echo { get; set; } = true;
@@ -47,7 +45,7 @@ namespace UnityEngine {
 			roots.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear();
 			frame = 0;
 			Output.Clear();
-			QuitRequested = false; LoadedLevel = null;
+			QuitRequested = false;
 			Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Input.mousePosition = Vector3.zero; Input.pressed = false;
 			Resources.ClearCache();

@@ -31,7 +31,7 @@ namespace UnityEngine {
 		}
 		public static NetworkReachability internetReachability { get { return Host.Reachability; } }
 
-		public static void LoadLevel(string name) { Host.LoadedLevel = name; Host.Print("scene: " + name); }
+		public static void LoadLevel(string name) { Host.Print("scene: " + name); }
 		public static void OpenURL(string url) { Host.Print("open url: " + url); }
 
 		public static void Quit() {
