@@ -86,11 +86,15 @@ public class EndingTypeWriter : MonoBehaviour {
 				// fade.
 				if(!endingFlg){
 					endingFlg=true;
-					GameObject.Find("EndingWindow").GetComponent<EndingManager>().ShowEndingName();
+					EndMessage();
 				}
 			}else{
 				StartMessage();
 			}
 		}
+	}
+	//最後のページの後のタップ: エンディング名の表示へ
+	protected virtual void EndMessage(){
+		GameObject.Find("EndingWindow").GetComponent<EndingManager>().ShowEndingName();
 	}
 }
