@@ -6,7 +6,7 @@ using System.IO; //ファイル処理系。
 /// <summary>
 /// 課金「着替え」ウィンドウのスクリプト
 /// </summary>
-public class KakinClothesWindow : MonoBehaviour {
+public class KakinClothesWindow : KakinWindow {
 	// ****** 定数定義 ******
 	private const int COSTUME_CRYSTAL = 30;
 
@@ -101,36 +101,6 @@ public class KakinClothesWindow : MonoBehaviour {
 		usingObj.transform.localScale = Vector2.one;
 	}
 	
-	//ウィンドウ閉じるボタンが押された時の処理
-	public void ReturnKakinselect() {
-		//HUD再表示
-		GameObject KakinselectObj = GameObject.Find(Constant.GO_MAIN_KAKINSELECT_WINDOW);
-		
-		//戻るようにウィンドウが横移動
-		Hashtable param = new Hashtable ();
-		// The window slides right to x 448 and destroys itself on arrival, while the select window
-		// slides back to x 0 at the same time.
-		param.Add ("x", 448.0f);
-		param.Add ("time", 0.2f);
-		param.Add ("islocal", true);
-		param.Add ("easetype", iTween.EaseType.linear);
-		param.Add ("oncompletetarget", this.gameObject);
-		param.Add ("oncomplete", "DestroyWindow");
-		iTween.MoveTo (this.gameObject, param);
-		param = new Hashtable ();
-		param.Add ("x", 0.0f);
-		param.Add ("time", 0.2f);
-		param.Add ("islocal", true);
-		param.Add ("easetype", iTween.EaseType.linear);
-		iTween.MoveTo (KakinselectObj, param);
-	}	
-	
-	//ウィンドウ削除
-	private void DestroyWindow() {
-		//ウィンドウ削除時にメモリ解放処理
-		Destroy (this.gameObject);
-	}
-
 	//着替えボタンが押された時のイベント処理
 	public void SelectButton(int btnNo){
 		//カーテンアニメーション

@@ -1,11 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections;
 
 /// <summary>
 /// 背景リフォームウィンドウ(課金ショップ): 背景の購入と変更
 /// </summary>
-public class KakinReformWindow : MonoBehaviour {
+public class KakinReformWindow : KakinWindow {
 	// ****** 定数定義 ******
 	private const int REFORM_CRYSTAL = 30;
 
@@ -74,31 +73,6 @@ public class KakinReformWindow : MonoBehaviour {
 		usingObj.transform.localScale = Vector2.one;
 	}
 
-	//ウィンドウを閉じるボタンが押された時の処理
-	public void ReturnKakinselect() {
-		GameObject KakinselectObj = GameObject.Find(Constant.GO_MAIN_KAKINSELECT_WINDOW);
-
-		//戻るようにウィンドウを横移動、選択ウィンドウは元の位置へ
-		Hashtable param = new Hashtable ();
-		param.Add ("x", 448.0f);
-		param.Add ("time", 0.2f);
-		param.Add ("islocal", true);
-		param.Add ("easetype", iTween.EaseType.linear);
-		param.Add ("oncompletetarget", this.gameObject);
-		param.Add ("oncomplete", "DestroyWindow");
-		iTween.MoveTo (this.gameObject, param);
-		param = new Hashtable ();
-		param.Add ("x", 0.0f);
-		param.Add ("time", 0.2f);
-		param.Add ("islocal", true);
-		param.Add ("easetype", iTween.EaseType.linear);
-		iTween.MoveTo (KakinselectObj, param);
-	}
-
-	//ウィンドウ削除
-	private void DestroyWindow() {
-		Destroy (this.gameObject);
-	}
 
 	//背景ボタンが押された時の処理
 	public void SelectButton(int btnNo){
