@@ -4,7 +4,6 @@ using UnityEngine;
 /// イベントの開始と結果表示(ui_front_placeのEventWindow)
 /// </summary>
 public class EventManager : MonoBehaviour {
-	const int BIRTHDAY_EVENT_LINE = 0;
 	const int CHOICES_EVENT_LINE = 2;
 	const int BATTLE_EVENT_LINE = 3;
 	//誕生日の結果番号
@@ -54,28 +53,29 @@ public class EventManager : MonoBehaviour {
 	/// </summary>
 	public void ChoiseResult(int no)
 	{
-		ShowResult(eventParam.result.Split('/')[no]);
+		ShowResult(GetResult(no));
 	}
 
 	//誕生日: プレゼントを渡した
 	public void BirthDayEndProcess(SaveData.MyItemData item)
 	{
-		ShowResult(GetBirthDayResult(BIRTHDAY_RESULT_ITEM).Replace("[item]", item.itemDetail.item_name));
+		ShowResult(GetResult(BIRTHDAY_RESULT_ITEM).Replace("[item]", item.itemDetail.item_name));
 	}
 
 	//誕生日: お小遣いを渡した(0はプレゼントなし)
 	public void BirthDayEndProcessGold(int gold)
 	{
 		if (gold == 0) {
-			ShowResult(GetBirthDayResult(BIRTHDAY_RESULT_NONE));
+			ShowResult(GetResult(BIRTHDAY_RESULT_NONE));
 		} else {
-			ShowResult(GetBirthDayResult(BIRTHDAY_RESULT_GOLD).Replace("[gold]", gold.ToString()));
+			ShowResult(GetResult(BIRTHDAY_RESULT_GOLD).Replace("[gold]", gold.ToString()));
 		}
 	}
 
-	string GetBirthDayResult(int no)
+	//今のイベントの結果テキスト
+	string GetResult(int no)
 	{
-		return eventData.sheets[localize.localType].list[BIRTHDAY_EVENT_LINE].result.Split('/')[no];
+		return eventParam.result.Split('/')[no];
 	}
 
 	void ShowResult(string msg)
