@@ -32,7 +32,7 @@ namespace Example {
 					break;
 				case "wait": Host.Step(float.Parse(w[1], CultureInfo.InvariantCulture)); break;
 				case "show": Host.Print(Show(w.Length > 1 ? Find(w[1]) : null).TrimEnd('\n')); break;
-				case "quit": Host.QuitRequested = true; break;
+				case "quit": Application.Quit(); break;
 				default: Host.Print(Usage); break;
 				}
 			} catch (Exception e) {

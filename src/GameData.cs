@@ -117,6 +117,11 @@ public class GameData : MonoBehaviour {
 		shopItemList = new ArrayList (f.shopItemList);
 	}
 
+	//終了時に保存
+	void OnApplicationQuit () {
+		SaveAllData ();
+	}
+
 	//全データ保存
 	public void SaveAllData () {
 		SaveFile f = new SaveFile ();

@@ -15,7 +15,7 @@ public class UIManager : MonoBehaviour {
 
 	void Start () {
 		gameData = GameObject.FindGameObjectWithTag ("GameData").GetComponent<GameData> ();
-		crystal.text = gameData.crystal.ToString ();
+		crystal.text = GameObject.Find ("AppCManager").GetComponent<AppCManager> ().GetCrystalCount ();
 		//ゴールドの動画リワードは年に一回
 		goldRewardButton.SetActive (PlayerPrefs.GetInt ("GoldRewardYear", 0) != gameData.year);
 	}

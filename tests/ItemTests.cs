@@ -79,6 +79,10 @@ public class ItemTests {
 		Assert.Equal("2", Rows("allItemScroll"));
 		Assert.Equal("", Rows("useItemScroll"));
 		Assert.True(Play.Printed("toast: 疲労度50回復"));
+		// the game saves when it quits
+		Play.Run("quit");
+		Play.Restart();
+		Assert.Equal((10, 1), (Play.Data.activeGirl.fatigue, Play.Data.itemList.Count));
 	}
 
 	[Fact]

@@ -78,6 +78,16 @@ public class KakinTests {
 	}
 
 	[Fact]
+	public void StartShowsTheCountAppCHolds() {
+		Play.Start();
+		PlayerPrefs.SetInt("appc_item_crystal", 40);
+		Play.Restart();
+		Assert.Equal("40", Crystal);
+		Play.Run("open KakinReformWindow", "wait 1", "tap reform3", "tap decideBtn", "tap KakinReformAlert(Clone)/ok", "wait 1");
+		Assert.Equal(("10", 10), (Crystal, AppC));
+	}
+
+	[Fact]
 	public void CrystalPurchaseBuysNothingAndSyncsWithAppC() {
 		Play.Start();
 		PlayerPrefs.SetInt("appc_item_crystal", 25);
