@@ -47,9 +47,7 @@ public class RewardMovieManager : MonoBehaviour {
 				}
 				break;
 			case AdfurikunMovieRewardUtility.ADF_MovieStatus.PREPARE:
-				// PREPARE also starts playback, so a prepare event can start a movie without a
-				// button press.
-				adfuriUtil.playMovieReward();
+				// スキップ(再生はボタンのShowMovieRewardが準備を待って行う)
 				break;
 			default:
 				break;

@@ -88,6 +88,9 @@ public class NewsAdsTests {
 		Play.Run("wait 1");
 		GameData data = Play.Data;
 		int money = data.money;
+		// the SDK's report that a movie is ready plays none unasked
+		Play.Find("GameManager").SendMessage("MovieRewardCallback", new System.Collections.ArrayList { (int)AdfurikunMovieRewardUtility.ADF_MovieStatus.PREPARE, "slot", "network" });
+		Assert.False(Play.Printed("movie reward: playing"));
 		Play.Run("tap btnGoldReward", "wait 1");
 		Assert.Equal(money + 2000, data.money);
 		Assert.Equal(data.year, PlayerPrefs.GetInt("GoldRewardYear"));
