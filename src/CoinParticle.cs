@@ -6,7 +6,7 @@ public class CoinParticle : MonoBehaviour {
 	/// Plays the coin sound on every particle collision, so many particles hitting at once give
 	/// overlapping sounds.
 	/// </summary>
-	void OnParticleCollisionEnter (GameObject other) {
+	void OnParticleCollision (GameObject other) {
         SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.COIN);
 	}
 }
