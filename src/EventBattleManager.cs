@@ -103,8 +103,8 @@ public class EventBattleManager : MonoBehaviour {
 		return replaceText2;
 	}
 	/// <summary>
-	/// Each call advances one step. Step 2 has no case but still increments, so the opponent's exit
-	/// happens on the fourth call.
+	/// Each call advances one step: steps 0 and 1 on the semi-final's page turns, then on the final's
+	/// step 2 (no case) and step 3, where the final's opponent walks in.
 	/// </summary>
 	public void NextProcess()
 	{
