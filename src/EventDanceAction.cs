@@ -177,9 +177,9 @@ public class EventDanceAction : MonoBehaviour {
 	public void Walk(float posiX, string nextDance)
 	{
 		status = STAT.WALK;
-		// Faces left (scale x 1) when the target is to the left, and mirrors (−1) otherwise. This
-		// compares world x with a target given in local coordinates.
-		if(transform.position.x > posiX){
+		// Faces left (scale x 1) when the target is to the left, and mirrors (−1) otherwise. The
+		// target is local, as the move below is.
+		if(transform.localPosition.x > posiX){
 			transform.localScale = new Vector2 (1f, 1f);
 		}else{
 			transform.localScale = new Vector2 (-1f, 1f);
