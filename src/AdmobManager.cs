@@ -48,7 +48,8 @@ public class AdmobManager : MonoBehaviour {
 	}
 	//リロード
 	public void HandleInterstitialClosed (object sender, System.EventArgs args) {
-		// Each closed ad is replaced by a fresh load request.
+		// Each closed ad is released and replaced by a fresh load request.
+		interstitial.Destroy();
 		MakeInterstatial();
 	}
 }

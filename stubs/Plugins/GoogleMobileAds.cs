@@ -21,6 +21,8 @@ namespace GoogleMobileAds.Api {
 
 		public bool IsLoaded() { return loaded; }
 
+		public void Destroy() { loaded = false; }
+
 		/// <summary>Shows a loaded ad, which is then used up; the user closes it at once.</summary>
 		public void Show() {
 			if (!loaded) return;
