@@ -149,6 +149,7 @@ public class AlbumDetail : MonoBehaviour {
                 WWW www = new WWW(path + Constant.COSTUME_IMG_NAME[charaNo,selectNo] + ".png");
                 while (!www.isDone) { yield return null; }
                 Texture2D tex2D = www.textureNonReadable;
+                www.Dispose();
                 // Pivot Vector2.zero puts the sprite's pivot at its bottom-left corner.
                 Sprite texture_sprite = Sprite.Create(tex2D, new Rect(0.0f, 0.0f, tex2D.width, tex2D.height), Vector2.zero);
                 chara.transform.Find("CharactorBody").gameObject.GetComponent<Image>().sprite = texture_sprite;

@@ -37,6 +37,7 @@ public class CharactorTap : MonoBehaviour {
 				yield return null;
 			}
 			Texture2D tex2D = www.textureNonReadable;
+			www.Dispose();
 			body.sprite = Sprite.Create (tex2D, new Rect (0, 0, tex2D.width, tex2D.height), Vector2.zero);
 		}
 	}

@@ -183,6 +183,7 @@ public class KakinClothesWindow : KakinWindow {
 				}
 				// テクスチャを取得
 				Texture2D tex2D = www.textureNonReadable;
+				www.Dispose();
 				// Sprite を作成
 				Sprite texture_sprite = Sprite.Create( tex2D  , new Rect(0,0,tex2D.width,tex2D.height) , new Vector2(0,0) );
 

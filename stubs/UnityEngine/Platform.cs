@@ -157,7 +157,7 @@ namespace UnityEngine {
 
 	/// <summary>Fetches at once: file:// from disk; http(s) from the folder named by the setting
 	/// WWW_SERVER_ROOT, by the URL's path, or over the network where that setting is absent.</summary>
-	public class WWW {
+	public class WWW : IDisposable {
 		public string url;
 		public byte[] bytes;
 		public string error;
@@ -183,6 +183,8 @@ namespace UnityEngine {
 				error = e.Message;
 			}
 		}
+
+		public void Dispose() { bytes = null; }
 
 		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
 
