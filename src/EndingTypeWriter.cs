@@ -76,7 +76,7 @@ public class EndingTypeWriter : MonoBehaviour {
 	public void PushMsgBox(){
 		// The first tap while typing skips ahead: i jumps to Length - 1, so the full text appears
 		// within the next two ticks. A later tap turns the page.
-		if (typewriteFlg && i != allText.Length) {
+		if (typewriteFlg) {
 			i = allText.Length-1;
 		} else {
 			arrowFlg = true;
