@@ -201,7 +201,7 @@ public class AdvCard : MonoBehaviour {
 			break;
 
 		case Constant.ADV_CARD_TYPE.SECOND_TREASURE:
-			advProc.activeType_Sedond_2 = this.card_tresure;
+			advProc.activeType_Second_2 = this.card_tresure;
 			break;
 		}		
 

@@ -65,7 +65,7 @@ public class AdventureChara : MonoBehaviour {
 	Sprite[] spriteStop;
 
 	//戦闘
-	const string MINICHARA_FILE_RAEDYSLASH = "_b_14";//方向
+	const string MINICHARA_FILE_READYSLASH = "_b_14";//方向
 	Sprite spriteReadySlash;
 	const string MINICHARA_FILE_SLASH = "_b_15";//方向
 	Sprite spriteSlash;
@@ -130,7 +130,7 @@ public class AdventureChara : MonoBehaviour {
 		spriteTrap = Resources.Load<Sprite> (MINICHARA_DIR + this.girlData.step.ToString ("00") + MINICHARA_FILE_TRAP);
 
 		//戦闘
-		spriteReadySlash = Resources.Load<Sprite> (MINICHARA_DIR + this.girlData.step.ToString ("00") + MINICHARA_FILE_RAEDYSLASH);
+		spriteReadySlash = Resources.Load<Sprite> (MINICHARA_DIR + this.girlData.step.ToString ("00") + MINICHARA_FILE_READYSLASH);
 		spriteSlash = Resources.Load<Sprite> (MINICHARA_DIR + this.girlData.step.ToString ("00") + MINICHARA_FILE_SLASH);
 
 		//立ち止まり

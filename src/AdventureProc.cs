@@ -23,7 +23,7 @@ public class AdventureProc : MonoBehaviour {
 	public GameObject actionObject;		// 今の行動の敵・宝箱(ActionObject)
 	public Constant.ADV_CARDSET_1_TYPE activeType_First;
 	public Constant.ADV_CARDSET_2_1_TYPE activeType_Second_1;
-	public Constant.ADV_CARDSET_2_2_TYPE activeType_Sedond_2;
+	public Constant.ADV_CARDSET_2_2_TYPE activeType_Second_2;
 	public GameObject selectedCard;
 
 	public GameObject cardPlace;		// 配ったカードの置き場
@@ -221,7 +221,7 @@ public class AdventureProc : MonoBehaviour {
 	void OpenTreasure () {
 		Destroy (selectedCard);
 		actionObject.GetComponent<ActionObject> ().OpenChest ();
-		switch (activeType_Sedond_2) {
+		switch (activeType_Second_2) {
 		case Constant.ADV_CARDSET_2_2_TYPE.ITEM:
 			resultData.TreasureItem ();
 			break;

@@ -47,7 +47,7 @@ public class AdventureResultData : MonoBehaviour {
     public int recruitType;     //募集タイプ
 
     //入手したもの初期化（スケジュールから遷移した時に呼び出す）
-    public void SetupAdvResultData(int stage, int objective, int recruite) {
+    public void SetupAdvResultData(int stage, int objective, int recruit) {
         //リザルトパラメータ初期化
         changeStr = 0;
         changeInt = 0;
@@ -65,7 +65,7 @@ public class AdventureResultData : MonoBehaviour {
 
         girlStage = stage;
         objectiveType = objective;
-        recruitType = recruite;
+        recruitType = recruit;
     }
 
     //バトル勝利

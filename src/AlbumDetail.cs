@@ -129,7 +129,7 @@ public class AlbumDetail : MonoBehaviour {
         DisableAllButton();
     }
     public void Reform(int selectNo) {
-        albumBg.sprite = Resources.Load<Sprite>(Constant.REFROM_IMG_PATH + Constant.REFORM_BG_IMG_NAME[selectNo]);
+        albumBg.sprite = Resources.Load<Sprite>(Constant.REFORM_IMG_PATH + Constant.REFORM_BG_IMG_NAME[selectNo]);
     }
 
     //衣装変更

@@ -565,7 +565,7 @@ public class Constant : MonoBehaviour {
 					"ネコカフェ"
 			};
 			//背景画像パス
-			public static string REFROM_IMG_PATH = "Event/BackGround/";
+			public static string REFORM_IMG_PATH = "Event/BackGround/";
 			public static string KAKIN_IMG_PATH = "Kakin/";
 
 

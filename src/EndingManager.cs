@@ -147,7 +147,7 @@ public class EndingManager : MonoBehaviour
 		} else if (gameData.activeGirl.renown >= 200) {
 			JudgeEnding(0);
 		} else {
-			JudgeBadEndint();
+			JudgeBadEnding();
 		}
 
 	}
@@ -157,7 +157,7 @@ public class EndingManager : MonoBehaviour
 	/// equal. For example, renown 450 with intelligence highest gives normalEnding[1,1] = 7, the
 	/// mage ending.
 	/// </summary>
-	private void JudgeEnding(int renownRnak){
+	private void JudgeEnding(int renownRank){
 		int maxAbi = 0;
 		SaveData.GirlsData girl = gameData.activeGirl;
 		int max = girl.strength;
@@ -177,9 +177,9 @@ public class EndingManager : MonoBehaviour
 			max = girl.moral;
 			maxAbi = 3;
 		}
-		StartEnding (normalEnding [renownRnak, maxAbi]);
+		StartEnding (normalEnding [renownRank, maxAbi]);
 	}
-	private void JudgeBadEndint(){
+	private void JudgeBadEnding(){
 		SaveData.GirlsData girl = gameData.activeGirl;
 		int str = girl.strength;
 		int intell = girl.intelligence;

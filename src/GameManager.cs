@@ -30,7 +30,7 @@ public class GameManager : MonoBehaviour {
 		}
 		//保存した衣装と背景
 		ui.transform.Find ("CharactorSet/chara").GetComponent<CharactorTap> ().SetCharaNo (gameData.activeGirl.step, gameData.costumeNo);
-		ui.transform.Find ("background").GetComponent<Image> ().sprite = Resources.Load<Sprite> (Constant.REFROM_IMG_PATH + Constant.REFORM_BG_IMG_NAME [gameData.reformNo]);
+		ui.transform.Find ("background").GetComponent<Image> ().sprite = Resources.Load<Sprite> (Constant.REFORM_IMG_PATH + Constant.REFORM_BG_IMG_NAME [gameData.reformNo]);
 		//新着情報
 		GameObject.Find ("InfoBoardManager").GetComponent<InfoBoardManager> ().CheckNewInfo ();
 	}

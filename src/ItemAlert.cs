@@ -18,7 +18,7 @@ public class ItemAlert : MonoBehaviour {
 	}
 
 	//選んだアイテムをセット
-	public void SetSelectItme (SaveData.MyItemData item) {
+	public void SetSelectItem (SaveData.MyItemData item) {
 		selectItemData = item;
 		if (item.itemDetail.item_type == (int)ItemManager.ItemType.equip) {
 			text.text = "【" + item.itemDetail.item_name + "】\r\nを装備します。\r\nよろしいですか？";

@@ -166,7 +166,7 @@ public class ItemManager : MonoBehaviour
         activeSheet = ACTIVE_SHEET.ALL;
 
         // 4つのシートを作る
-        MakefourSheets();
+        MakeFourSheets();
         
         // 全アイテムシートを表示
         FadeInSheet(sheet_all);
@@ -195,7 +195,7 @@ public class ItemManager : MonoBehaviour
     }
 
     //　4つのタブ
-    void MakefourSheets()
+    void MakeFourSheets()
     {
         // 全アイテム
         sheet_all = Instantiate(AllItemSet);
@@ -238,22 +238,22 @@ public class ItemManager : MonoBehaviour
             // out. The random pick uses Random.Range(int, int), whose upper bound is exclusive, so
             // the index stays within sheets[0].list, and that list must not be empty. The item is
             // saved before the lists are redrawn.
-            SaveData.MyItemData setItemList = new SaveData.MyItemData();
+            SaveData.MyItemData newItem = new SaveData.MyItemData();
 
             // ユーニークIDを１進める
             gameData.uniqueItemNo++;
 
             // ID設定
-            setItemList.itemNo = gameData.uniqueItemNo;
+            newItem.itemNo = gameData.uniqueItemNo;
 
             // まだ装備品となっていない
-            setItemList.equiped = false;
+            newItem.equiped = false;
 
             // アイテムの抽選
-            setItemList.itemDetail= itemData.sheets[0].list[UnityEngine.Random.Range(0, itemData.sheets[0].list.Count)];
+            newItem.itemDetail= itemData.sheets[0].list[UnityEngine.Random.Range(0, itemData.sheets[0].list.Count)];
   
             // アイテムを追加
-            gameData.itemList.Add(setItemList);
+            gameData.itemList.Add(newItem);
 
             // セーブ
             gameData.SaveAllData();
@@ -647,7 +647,7 @@ public class ItemManager : MonoBehaviour
                 {
                     // 選択した装備品をアラートに渡す
                     GameObject alert = (GameObject)Instantiate(equipAlert);
-                    alert.GetComponent<ItemAlert>().SetSelectItme(item);
+                    alert.GetComponent<ItemAlert>().SetSelectItem(item);
                 }
                 break;
             case 1:
@@ -658,7 +658,7 @@ public class ItemManager : MonoBehaviour
                 if (unUseFlg)
                 {
                     GameObject alert = (GameObject)Instantiate(unUserAlert);
-                    alert.GetComponent<UnUserAlert>().SetMessge(unUseMessage);
+                    alert.GetComponent<UnUserAlert>().SetMessage(unUseMessage);
                     // Clears the flag so the next check starts from false. unUseMessage keeps its
                     // old text, but it is only shown when the flag is set.
                     unUseFlg = false;
@@ -668,7 +668,7 @@ public class ItemManager : MonoBehaviour
                 {
                     // 選択した装備品をアラートに渡す
                     GameObject alert = (GameObject)Instantiate(useAlert);
-                    alert.GetComponent<ItemAlert>().SetSelectItme(item);
+                    alert.GetComponent<ItemAlert>().SetSelectItem(item);
                 }
                 break;
             // Other items have no tap action.
@@ -930,7 +930,7 @@ public class ItemManager : MonoBehaviour
     /// <summary>
     /// 装備品を装備する処理
     /// </summary>
-    private void EquipItem(SaveData.MyItemData euipItem)
+    private void EquipItem(SaveData.MyItemData equipItem)
     {
         // 装備品処理
         // まず、以前に装備品済みだった場合は未装備にもどす
@@ -951,23 +951,23 @@ public class ItemManager : MonoBehaviour
 
         // 次に選んだ装備品を装備する
         // 保存データから指定したアイテム情報を取り出す
-        SaveData.MyItemData itemDara = GetItemData(euipItem.itemNo);
+        SaveData.MyItemData equipItemData = GetItemData(equipItem.itemNo);
 
         // 装備品済みに
-        itemDara.equiped = true;
+        equipItemData.equiped = true;
 
         // 装備品情報更新
-        gameData.activeGirl.equipItemNo = itemDara.itemNo;
+        gameData.activeGirl.equipItemNo = equipItemData.itemNo;
         // The previous item's equiped flag is cleared before the new one is set, so equipping the
         // same item again leaves it equipped. An equipItemNo of 0 is treated as nothing equipped.
         // The item is fetched again by number so the flag is set on the entry stored in
         // gameData.itemList.
-        gameData.activeGirl.equipItemName = itemDara.itemDetail.item_name;
-        gameData.activeGirl.itemStr = itemDara.itemDetail.up_str;
-        gameData.activeGirl.itemInt = itemDara.itemDetail.up_int;
-        gameData.activeGirl.itemApeal = itemDara.itemDetail.up_apl;
-        gameData.activeGirl.itemMoral = itemDara.itemDetail.up_mrl;
-        gameData.activeGirl.itemDex = itemDara.itemDetail.up_dex;
+        gameData.activeGirl.equipItemName = equipItemData.itemDetail.item_name;
+        gameData.activeGirl.itemStr = equipItemData.itemDetail.up_str;
+        gameData.activeGirl.itemInt = equipItemData.itemDetail.up_int;
+        gameData.activeGirl.itemApeal = equipItemData.itemDetail.up_apl;
+        gameData.activeGirl.itemMoral = equipItemData.itemDetail.up_mrl;
+        gameData.activeGirl.itemDex = equipItemData.itemDetail.up_dex;
 
         // 更新アイテムリスト呼び出し
         // 全部一覧

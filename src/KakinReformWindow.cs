@@ -78,7 +78,7 @@ public class KakinReformWindow : KakinWindow {
 	public void SelectButton(int btnNo){
 		selectNo = btnNo;
 		//プレビュー変更
-		reformBg.sprite = Resources.Load<Sprite> (Constant.REFROM_IMG_PATH + Constant.REFORM_BG_IMG_NAME [selectNo]);
+		reformBg.sprite = Resources.Load<Sprite> (Constant.REFORM_IMG_PATH + Constant.REFORM_BG_IMG_NAME [selectNo]);
 		//購入済みなら変更ボタン、未購入なら購入ボタン
 		ChangeButton (gameData.reformAry [selectNo]);
 
@@ -130,7 +130,7 @@ public class KakinReformWindow : KakinWindow {
 	public void SetReformBg() {
 		gameData.reformNo = selectNo;
 		//メインの背景を変更
-		GameObject.Find ("Set_UI/background").GetComponent<Image> ().sprite = Resources.Load<Sprite> (Constant.REFROM_IMG_PATH + Constant.REFORM_BG_IMG_NAME [selectNo]);
+		GameObject.Find ("Set_UI/background").GetComponent<Image> ().sprite = Resources.Load<Sprite> (Constant.REFORM_IMG_PATH + Constant.REFORM_BG_IMG_NAME [selectNo]);
 		//データ保存
 		gameData.SaveAllData ();
 		//使用中マークの移動

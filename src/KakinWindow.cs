@@ -8,7 +8,7 @@ public class KakinWindow : MonoBehaviour {
 	//ウィンドウ閉じるボタンが押された時の処理
 	public void ReturnKakinselect() {
 		//HUD再表示
-		GameObject KakinselectObj = GameObject.Find(Constant.GO_MAIN_KAKINSELECT_WINDOW);
+		GameObject kakinSelectObj = GameObject.Find(Constant.GO_MAIN_KAKINSELECT_WINDOW);
 		
 		//戻るようにウィンドウが横移動
 		Hashtable param = new Hashtable ();
@@ -26,7 +26,7 @@ public class KakinWindow : MonoBehaviour {
 		param.Add ("time", 0.2f);
 		param.Add ("islocal", true);
 		param.Add ("easetype", iTween.EaseType.linear);
-		iTween.MoveTo (KakinselectObj, param);
+		iTween.MoveTo (kakinSelectObj, param);
 	}	
 	
 	//ウィンドウ削除

@@ -39,11 +39,11 @@ public class RewardMovieManager : MonoBehaviour {
 				break;
 			case AdfurikunMovieRewardUtility.ADF_MovieStatus.COMPLETE:
 				if(rewardType == REWARD_TYPE.ADVENTURE){
-					HandlerMoviewCompelete_Adventure();
+					HandlerMovieComplete_Adventure();
 				}else if(rewardType == REWARD_TYPE.GOLD){
-					HandlerMoviewCompelete_Gold();
+					HandlerMovieComplete_Gold();
 				}else{
-					HandlerMoviewCompelete_Crystal();
+					HandlerMovieComplete_Crystal();
 				}
 				break;
 			case AdfurikunMovieRewardUtility.ADF_MovieStatus.PREPARE:
@@ -77,7 +77,7 @@ public class RewardMovieManager : MonoBehaviour {
 	}
 	
 	/****************Rewardコールバック*******************/
-	private void HandlerMoviewCompelete_Adventure() {
+	private void HandlerMovieComplete_Adventure() {
 		Screen.orientation = ScreenOrientation.Portrait;
         ui.CloseRewardButton();
 		//冒険最終日をリセット
@@ -94,7 +94,7 @@ public class RewardMovieManager : MonoBehaviour {
 			Destroy(GameObject.Find("AdvRewardWindow"));
 		}
     }
-	private void HandlerMoviewCompelete_Gold() {
+	private void HandlerMovieComplete_Gold() {
 		Screen.orientation = ScreenOrientation.Portrait;
         ui.CloseGoldRewardButton();
 		//ゴールド2000追加
@@ -110,7 +110,7 @@ public class RewardMovieManager : MonoBehaviour {
 			Destroy (GameObject.Find ("GoldRewardWindow"));
         }
     }
-	private void HandlerMoviewCompelete_Crystal() {
+	private void HandlerMovieComplete_Crystal() {
 		Screen.orientation = ScreenOrientation.Portrait;
 
 		//クリスタルショップコンポーネント取得

@@ -18,7 +18,7 @@ public class ShopAlert : MonoBehaviour
 		transform.localPosition = new Vector2(0.0f, 0.0f);
 	}
 
-	public void SetSelectItme(SaveData.MyItemData itemData)
+	public void SetSelectItem(SaveData.MyItemData itemData)
 	{
 		selectItemData = itemData;
 	}

@@ -137,7 +137,7 @@ public class ShopManager : MonoBehaviour {
 		// With flg true, the sell list is redrawn on the sellPage page once the slide ends.
 		if(flg) {
 			ht.Add("oncompletetarget",gameObject);
-			ht.Add("oncomplete", "CreateSellShopDate");
+			ht.Add("oncomplete", "CreateSellShopData");
 			ht.Add("oncompleteparams", obj);
 		}
 		ht.Add("islocal", true);
@@ -158,7 +158,7 @@ public class ShopManager : MonoBehaviour {
 
 	}
 
-	void CreateSellShopDate()
+	void CreateSellShopData()
 	{
 		GameObject.Find("SellSet").GetComponent<ShopSellSet>().ViewItemList(sellPage);
 	}

@@ -23,7 +23,7 @@ public class UnUserAlert : MonoBehaviour {
 		transform.localScale = Vector2.one;
 	}
 
-	public void SetMessge(string text){
+	public void SetMessage(string text){
 		message.text = text;
 	}
 	
