@@ -209,15 +209,12 @@ public class ActionBattle : MonoBehaviour {
     }
 
 
-    /// <summary>
-    /// num1 is the arrow index and num2 is the direction code that picks the red sprite.
-    /// </summary>
-    void ChangeArrow(int num1, int num2) {
+    void ChangeArrow(int arrowIndex, int direction) {
         GameObject changeArrowEffect = Instantiate(changeArrowEffectPref);
-        changeArrowEffect.transform.SetParent(GameObject.Find(ANSWER_SPRITE + num1).transform);
+        changeArrowEffect.transform.SetParent(GameObject.Find(ANSWER_SPRITE + arrowIndex).transform);
         changeArrowEffect.transform.localPosition = new Vector3(0,0,10);
         changeArrowEffect.transform.localScale = new Vector3(100,100,100);
-        GameObject.Find(ANSWER_SPRITE + num1).GetComponent<Image>().sprite = redArrows[num2];
+        GameObject.Find(ANSWER_SPRITE + arrowIndex).GetComponent<Image>().sprite = redArrows[direction];
     }
     public void ViewAttackEffect() {
         Instantiate(attackEffectPref);

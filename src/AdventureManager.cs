@@ -106,28 +106,28 @@ public class AdventureManager : MonoBehaviour {
 		//パーティのデータを得る
 		SaveAdvPartyData.PartyData pd = partyData [partyNo] as SaveAdvPartyData.PartyData;
 		
-		GameObject w = Instantiate (partySelectWindow) as GameObject;
+		GameObject selectWindow = Instantiate (partySelectWindow) as GameObject;
 		
-		w.transform.SetParent (GameObject.Find ("ui_popup_place").transform);
+		selectWindow.transform.SetParent (GameObject.Find ("ui_popup_place").transform);
 		
-		w.transform.Find ("textName").GetComponent<Text> ().text = pd.partyDetail.name;
-		w.transform.Find ("textObjective").GetComponent<Text> ().text = pd.GetObjectiveString ();
-		w.transform.Find ("textRecruit").GetComponent<Text> ().text = pd.GetRecruitString ();
+		selectWindow.transform.Find ("textName").GetComponent<Text> ().text = pd.partyDetail.name;
+		selectWindow.transform.Find ("textObjective").GetComponent<Text> ().text = pd.GetObjectiveString ();
+		selectWindow.transform.Find ("textRecruit").GetComponent<Text> ().text = pd.GetRecruitString ();
 		switch(pd.GetRecruit ()){
 		case 0:
-			w.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_FIG;
+			selectWindow.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_FIG;
 			break;
 		case 1:
-			w.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_MAG;
+			selectWindow.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_MAG;
 			break;
 		case 2:
-			w.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_RNG;
+			selectWindow.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_RNG;
 			break;
 		case 3:
-			w.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_BRD;
+			selectWindow.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_BRD;
 			break;
 		case 4:
-			w.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_CLR;
+			selectWindow.transform.Find ("textRecruit").GetComponent<Text> ().color = Constant.ADV_RECRUIT_COLOR_CLR;
 			break;
 		}
 		activeParty=pd;

@@ -69,9 +69,9 @@ public class EventBattleManager : MonoBehaviour {
 		tempObj.transform.localScale = Vector2.one;
 		tempObj.transform.localRotation = Quaternion.Euler( 0f, 0f, 0f );
 		//ミニキャラの番号をランダムに選ぶ
-		int d = Random.Range(0, oppoNo.Count);
-		tempObj.SendMessage ("SetMiniChara", oppoNo[d].ToString ());
-		oppoNo.RemoveAt(d);
+		int pick = Random.Range(0, oppoNo.Count);
+		tempObj.SendMessage ("SetMiniChara", oppoNo[pick].ToString ());
+		oppoNo.RemoveAt(pick);
 	}
 
 	public void StartMessage()

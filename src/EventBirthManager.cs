@@ -24,7 +24,7 @@ public class EventBirthManager: MonoBehaviour {
 	/// Holds the number of affordable money rows on page 1, not an amount of money. Later pages use
 	/// it to offset item indices.
 	/// </summary>
-	int gold;
+	int goldRowCount;
 	int[] presentGold = new int[]{ 500, 1000, 10000 };
 
 	public int presentPage = 1;
@@ -75,7 +75,7 @@ public class EventBirthManager: MonoBehaviour {
 			GameObject tempObj = (GameObject)Instantiate (presentGoldList);
 			tempObj.SendMessage ("SetGold", 0);
 			tempObj.transform.Find ("icon").gameObject.SetActive (false);
-			((Text)tempObj.transform.Find ("itemName").GetComponent <Text> ()).text = "プレゼントしない";
+			tempObj.transform.Find ("itemName").GetComponent <Text> ().text = "プレゼントしない";
 			// A row's name carries its value (money amount or itemNo). PresentItem parses it back
 			// with int.Parse, so names must stay numeric.
 			tempObj.name = "0";
@@ -88,13 +88,13 @@ public class EventBirthManager: MonoBehaviour {
 					j++;
 					tempObj = (GameObject)Instantiate (presentGoldList);
 					tempObj.SendMessage ("SetGold", presentGold[i]);
-					((Image)tempObj.transform.Find ("icon").GetComponent <Image> ()).sprite = Resources.Load<Sprite>(Constant.ICON_ITEM_DIR + "item_coin");
-					((Text)tempObj.transform.Find ("itemName").GetComponent <Text> ()).text = presentGold[i].ToString() + "G" ;
+					tempObj.transform.Find ("icon").GetComponent <Image> ().sprite = Resources.Load<Sprite>(Constant.ICON_ITEM_DIR + "item_coin");
+					tempObj.transform.Find ("itemName").GetComponent <Text> ().text = presentGold[i].ToString() + "G" ;
 					tempObj.name = presentGold[i].ToString();
 					tempObj.transform.SetParent (scroll.transform);
 				}
 			}
-			gold = j;
+			goldRowCount = j;
 		}
 
 		// 最初のページだったらお小遣い分減らす
@@ -110,8 +110,8 @@ public class EventBirthManager: MonoBehaviour {
 		}else{
 			// Continues where page 1 stopped. With the same numbers, page 2 starts at item 8−2−1 =
 			// 5 and stops before 16−2−1 = 13.
-			for (int i = Constant.PAGE_ITEM_NUM * (presentPage - 1) - gold - 1  ; i < presentItemArray.Count; i++) {
-				if (i < Constant.PAGE_ITEM_NUM * page - gold - 1) {
+			for (int i = Constant.PAGE_ITEM_NUM * (presentPage - 1) - goldRowCount - 1  ; i < presentItemArray.Count; i++) {
+				if (i < Constant.PAGE_ITEM_NUM * page - goldRowCount - 1) {
 					CreateItemData ((SaveData.MyItemData)presentItemArray [i]);
 				}
 			}
@@ -121,21 +121,21 @@ public class EventBirthManager: MonoBehaviour {
 		// 1ページ目
 		if (page == 1) {
 			//お小遣い分と今のページのアイテム数
-			if (gold + 1 + presentItemArray.Count > Constant.PAGE_ITEM_NUM) {
+			if (goldRowCount + 1 + presentItemArray.Count > Constant.PAGE_ITEM_NUM) {
 				scrollBase.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * Constant.PAGE_ITEM_NUM + 50f);
 				scroll.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * Constant.PAGE_ITEM_NUM);
 				scrollBase.transform.Find ("previous").gameObject.SetActive (false);
 				scrollBase.transform.Find ("next").gameObject.SetActive (true);
 			} else {
-				scrollBase.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * (gold + 1 + presentItemArray.Count));
-				scroll.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * (gold + 1 + presentItemArray.Count));
+				scrollBase.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * (goldRowCount + 1 + presentItemArray.Count));
+				scroll.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * (goldRowCount + 1 + presentItemArray.Count));
 				scrollBase.transform.Find ("previous").gameObject.SetActive (false);
 				scrollBase.transform.Find ("next").gameObject.SetActive (false);
 			}
 			scroll.transform.localPosition = Vector2.zero;
 		}else{
 			//残りのアイテム枠
-			if (gold + 1 + presentItemArray.Count > Constant.PAGE_ITEM_NUM * page) {
+			if (goldRowCount + 1 + presentItemArray.Count > Constant.PAGE_ITEM_NUM * page) {
 				scrollBase.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * Constant.PAGE_ITEM_NUM + 100f);
 				scroll.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * Constant.PAGE_ITEM_NUM);
 				scrollBase.transform.Find ("previous").gameObject.SetActive (true);
@@ -143,8 +143,8 @@ public class EventBirthManager: MonoBehaviour {
 			} else {
 				// The last page holds the rows left after the previous full pages. The extra 50
 				// leaves space for the "previous" button.
-				scrollBase.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * (presentItemArray.Count + gold + 1 - Constant.PAGE_ITEM_NUM * (page - 1)) + 50f);
-				scroll.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * (presentItemArray.Count + gold + 1 - Constant.PAGE_ITEM_NUM * (page - 1)));
+				scrollBase.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * (presentItemArray.Count + goldRowCount + 1 - Constant.PAGE_ITEM_NUM * (page - 1)) + 50f);
+				scroll.GetComponent<RectTransform> ().sizeDelta = new Vector2(SIZE_ITEM_WIDTH, SIZE_ITEM_HEIGHT * (presentItemArray.Count + goldRowCount + 1 - Constant.PAGE_ITEM_NUM * (page - 1)));
 				scrollBase.transform.Find ("previous").gameObject.SetActive (true);
 				scrollBase.transform.Find ("next").gameObject.SetActive (false);
 			}
@@ -159,7 +159,7 @@ public class EventBirthManager: MonoBehaviour {
 			check = true;
 		}
 
-		if (check == false) {
+		if (!check) {
 			GameObject.Find ("EventWindow").SendMessage ("BirthDayEndProcessGold", 0);
 			Destroy (gameObject);
 		}
@@ -193,8 +193,8 @@ public class EventBirthManager: MonoBehaviour {
 	//消耗品データを表示
 	void ViewOthreItemData(GameObject scrollBase, GameObject itemListObj, SaveData.MyItemData itemData)
 	{
-		((Image)itemListObj.transform.Find ("icon").gameObject.GetComponent <Image> ()).sprite = Resources.Load<Sprite>(Constant.ICON_ITEM_DIR + itemData.itemDetail.icon);
-		((Text)itemListObj.transform.Find ("itemName").GetComponent <Text> ()).text = itemData.itemDetail.item_name;
+		itemListObj.transform.Find ("icon").gameObject.GetComponent <Image> ().sprite = Resources.Load<Sprite>(Constant.ICON_ITEM_DIR + itemData.itemDetail.icon);
+		itemListObj.transform.Find ("itemName").GetComponent <Text> ().text = itemData.itemDetail.item_name;
 		itemListObj.name = itemData.itemNo.ToString();
 		itemListObj.transform.SetParent(scrollBase.transform);
 	}

@@ -18,18 +18,18 @@ public class EventChoices : MonoBehaviour
 		// required, because ch[0] and ch[1] are read without a length check.
 		string[] ch = eventDataParam.choices.Split('/');
 		if (ch [0] != "-") {
-			((Text)choices_1.transform.Find ("choices_1_txt").GetComponent <Text> ()).text = ch [0];
+			choices_1.transform.Find ("choices_1_txt").GetComponent <Text> ().text = ch [0];
 		} else {
 			choices_1.SetActive (false);
 		}
 		if (ch [1] != "-") {
-			((Text)choices_2.transform.Find ("choices_2_txt").GetComponent <Text> ()).text = ch [1];
+			choices_2.transform.Find ("choices_2_txt").GetComponent <Text> ().text = ch [1];
 		} else {
 			choices_2.SetActive (false);
 		}
 		if (ch.Length >= 3) {
 			if (ch [2] != "-") {
-				((Text)choices_3.transform.Find ("choices_3_txt").GetComponent <Text> ()).text = ch [2];
+				choices_3.transform.Find ("choices_3_txt").GetComponent <Text> ().text = ch [2];
 			} else {
 				choices_3.SetActive (false);
 			}
@@ -38,7 +38,7 @@ public class EventChoices : MonoBehaviour
 		}
 		if (ch.Length >= 4) {
 			if (ch [3] != "-") {
-				((Text)choices_4.transform.Find ("choices_4_txt").GetComponent <Text> ()).text = ch [3];
+				choices_4.transform.Find ("choices_4_txt").GetComponent <Text> ().text = ch [3];
 			} else {
 				choices_4.SetActive (false);
 			}
@@ -47,7 +47,7 @@ public class EventChoices : MonoBehaviour
 		}
 		if (ch.Length >= 5) {
 			if (ch [4] != "-") {
-				((Text)choices_5.transform.Find ("choices_5_txt").GetComponent <Text> ()).text = ch [4];
+				choices_5.transform.Find ("choices_5_txt").GetComponent <Text> ().text = ch [4];
 			} else {
 				choices_5.SetActive (false);
 			}

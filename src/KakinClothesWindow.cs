@@ -303,10 +303,10 @@ public class KakinClothesWindow : KakinWindow {
 		}
 		
 		//選んでいる着替えの変更
-		GameObject ccs = GameObject.Find ("CharactorSet").transform.Find ("chara").gameObject;
+		GameObject mainChara = GameObject.Find ("CharactorSet").transform.Find ("chara").gameObject;
 		// Changes the character in the main "CharactorSet" scene, not the preview inside this
 		// window.
-		ccs.GetComponent<CharactorTap> ().ChangeCostume (gameData.activeGirl.step, gameData.costumeNo);
+		mainChara.GetComponent<CharactorTap> ().ChangeCostume (gameData.activeGirl.step, gameData.costumeNo);
 		//データ保存
 		gameData.SaveAllData ();
 		//使っている着替え背景を示す、フレームの設定

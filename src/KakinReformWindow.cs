@@ -101,12 +101,12 @@ public class KakinReformWindow : KakinWindow {
 	public void DecideButtonProcess() {
 		if (!decideFlg && gameData.crystal < REFORM_CRYSTAL) {
 			//クリスタル不足
-			GameObject tmp = Instantiate (shortageAlert);
-			tmp.GetComponent<KakinShopAlert>().text.text = "クリスタルの原石が足りません";
+			GameObject alert = Instantiate (shortageAlert);
+			alert.GetComponent<KakinShopAlert>().text.text = "クリスタルの原石が足りません";
 		} else {
 			//変更・購入確認(クリスタルの消費はアラートOK時に)
-			GameObject tmp = Instantiate (reformAlert);
-			tmp.GetComponent<KakinReformAlert>().SetMsg(selectNo, decideFlg);
+			GameObject alert = Instantiate (reformAlert);
+			alert.GetComponent<KakinReformAlert>().SetMsg(selectNo, decideFlg);
 		}
 	}
 

@@ -23,11 +23,11 @@ public class UIManager : MonoBehaviour {
 	//冒険リセット動画のポップアップを出す
 	public void ShowMovieReward_Adventure () {
 		rewardButton.SetActive (true);
-		GameObject w = Instantiate (advRewardWindow);
-		w.name = "AdvRewardWindow";
-		w.transform.SetParent (GameObject.Find ("ui_popup_place").transform);
-		w.transform.localScale = Vector2.one;
-		w.transform.localPosition = Vector2.zero;
+		GameObject rewardWindow = Instantiate (advRewardWindow);
+		rewardWindow.name = "AdvRewardWindow";
+		rewardWindow.transform.SetParent (GameObject.Find ("ui_popup_place").transform);
+		rewardWindow.transform.localScale = Vector2.one;
+		rewardWindow.transform.localPosition = Vector2.zero;
 	}
 
 	public void CloseRewardButton () {
