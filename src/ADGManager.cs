@@ -33,7 +33,7 @@ public class ADGManager : MonoBehaviour
 		ADGUnitySDK.IsIOSEasyPosition = true;
 		// Must follow the phone defaults, because iPad overrides both the location ID and the ad
 		// type.
-		if (SystemInfo.deviceModel.Contains ("iPad") == true) {
+		if (SystemInfo.deviceModel.Contains ("iPad")) {
 			ADGUnitySDK.IOSLocationID = "YOUR_IOS_TABLET_LOCATION_ID";
 			ADGUnitySDK.AdType = "TABLET";
 		}

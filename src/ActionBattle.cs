@@ -97,7 +97,7 @@ public class ActionBattle : MonoBehaviour {
         // against an old row.
         actionActiveFlg = true;
 
-        if (GameObject.Find("TutorialSet") != null && gameData.saveData.tutoBattleFlg == true) {
+        if (GameObject.Find("TutorialSet") != null && gameData.saveData.tutoBattleFlg) {
             GameObject.Find("TutorialSet").GetComponent<TutorialManager>().NextTutorial();
         }
 
@@ -112,7 +112,7 @@ public class ActionBattle : MonoBehaviour {
             // The slider loses 0.1 each time more than 0.1 s has built up, so the 5 set by
             // MakeAnswer lasts a little over 5 seconds. The clock does not run during the
             // tutorial.
-            if (actionTimer > 0.1f && gameData.saveData.tutoBattleFlg == false) {
+            if (actionTimer > 0.1f && !gameData.saveData.tutoBattleFlg) {
                 actionTimer = 0;
                 //タイマーを更新
                 timerSlider.value -= 0.1f;
@@ -130,8 +130,8 @@ public class ActionBattle : MonoBehaviour {
     void FlickBattle() {
         // A swipe counts only while the pointer is held over the pad. Releasing, or leaving the
         // pad, ends the swipe.
-        if (Input.GetMouseButton(0) != false && isTouchPad() != false) {
-            if (actionDragFlg != true) {
+        if (Input.GetMouseButton(0) && isTouchPad()) {
+            if (!actionDragFlg) {
                 actionDragFlg = true;
                 swipeStartPosi = new Vector3(mainCamera.ScreenToWorldPoint(Input.mousePosition).x, mainCamera.ScreenToWorldPoint(Input.mousePosition).y, 100f);
                 trail.transform.position = mainCamera.ScreenToWorldPoint(Input.mousePosition);
@@ -147,7 +147,7 @@ public class ActionBattle : MonoBehaviour {
 
     //ボタンを離したら処理
     void ButtonUp() {
-        if (actionDragFlg != false) {
+        if (actionDragFlg) {
             Vector3 swipeEndPosi = mainCamera.ScreenToWorldPoint(Input.mousePosition);
             Vector3 disPosi = swipeEndPosi - swipeStartPosi;
 
@@ -192,7 +192,7 @@ public class ActionBattle : MonoBehaviour {
             }
              
         } else {
-            if(gameData.saveData.tutoBattleFlg == false) {
+            if(!gameData.saveData.tutoBattleFlg) {
                 ////違う指示の場合
                 actionActiveFlg = false;
                 actionObj.SendMessage("AttackEnemy", false);
@@ -234,9 +234,9 @@ public class ActionBattle : MonoBehaviour {
 
         int answerCount = 0;
 
-        if (gameData.saveData.tutoBattleFlg == false) {
+        if (!gameData.saveData.tutoBattleFlg) {
 
-            if (bossFlg == true) {
+            if (bossFlg) {
                 // Random.Range with ints excludes the upper bound, so the count runs from [0] to
                 // [1] - 1.
                 answerCount = Random.Range(Constant.ADV_ACT_BATTLEARROW_STRONG[0], Constant.ADV_ACT_BATTLEARROW_STRONG[1]);

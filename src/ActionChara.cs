@@ -28,7 +28,7 @@ public class ActionChara : MonoBehaviour {
     float walkTime = 0.2f;
 
     //ステータス
-    private STAT status = 0;
+    private STAT status = STAT.STOP;
 
     //タイマー
     private float attackTimer;

@@ -170,7 +170,7 @@ public class AdvCard : MonoBehaviour {
 	}
 
 	public void ReverseEffect(){
-		GameObject go = Instantiate (this.reverseEffectPref);
+		Instantiate (this.reverseEffectPref);
 	}
 
 	public void ChangeCardFront(){

@@ -47,7 +47,6 @@ public class AdventureManager : MonoBehaviour {
 		saveData = gameData.saveData;
 		localize = game.GetComponent<LocalizeData> ();
 		
-		gameData = game.GetComponent<GameData>();
 
 		// Awake needs a GameManager object that carries AdventureParty; without it, this window
 		// cannot start.

@@ -228,7 +228,7 @@ public class EndingManager : MonoBehaviour
 		iTween.ValueTo(gameObject, args);
 	}
 	private void FadeInEndingName(float value){
-		endingNameTxt.GetComponent<Text> ().color = new Color (0, 0, 0, value);
+		endingNameTxt.color = new Color (0, 0, 0, value);
 	}
 	public void ShowWhite(){
 		white.SetActive(true);

@@ -289,17 +289,17 @@ public class ItemManager : MonoBehaviour
         for (int i=0; i < gameData.itemList.Count; i++)
         {
             // 装備品
-            if ((int)((SaveData.MyItemData)gameData.itemList[i]).itemDetail.item_type == 0)
+            if (((SaveData.MyItemData)gameData.itemList[i]).itemDetail.item_type == 0)
             {
                 equipItemArray.Add(gameData.itemList[i]);
             }
             // 消費アイテム
-            else if ((int)((SaveData.MyItemData)gameData.itemList[i]).itemDetail.item_type == 1)
+            else if (((SaveData.MyItemData)gameData.itemList[i]).itemDetail.item_type == 1)
             {
                 useItemArray.Add(gameData.itemList[i]);
             }
             // その他アイテム
-            else if ((int)((SaveData.MyItemData)gameData.itemList[i]).itemDetail.item_type == 2)
+            else if (((SaveData.MyItemData)gameData.itemList[i]).itemDetail.item_type == 2)
             {
                 otherItemArray.Add(gameData.itemList[i]);
             }
@@ -326,7 +326,7 @@ public class ItemManager : MonoBehaviour
         CreateScrollBase(allItemScrollBase, allItemScroll, page, gameData.itemList.Count);
 
         // アイテム一覧のボタンを作る
-        for (int i = (0 + (Constant.PAGE_ITEM_NUM * (page - 1))); i < gameData.itemList.Count; i++)
+        for (int i = Constant.PAGE_ITEM_NUM * (page - 1); i < gameData.itemList.Count; i++)
         {
             // Page is 1-based and shows indices from PAGE_ITEM_NUM*(page-1) up to but not
             // including PAGE_ITEM_NUM*page. With a page size of 10, page 3 shows indices 20 to 29.
@@ -438,7 +438,7 @@ public class ItemManager : MonoBehaviour
         CreateScrollBase(targetScrollBase, targetScroll, page, targetItemArray.Count);
 
         // アイテム一覧のボタンを作る
-        for (int i = (0 + (Constant.PAGE_ITEM_NUM * (page - 1))); i < targetItemArray.Count; i++)
+        for (int i = Constant.PAGE_ITEM_NUM * (page - 1); i < targetItemArray.Count; i++)
         {
             if (i < (Constant.PAGE_ITEM_NUM * page))
             {
@@ -534,7 +534,7 @@ public class ItemManager : MonoBehaviour
         // row is named after itemNo because ItemProcess parses that name back to find the item.
         // Changing the name format breaks tapping.
         GameObject itemListObj;
-        if ((int)itemData.itemDetail.item_type == 0)
+        if (itemData.itemDetail.item_type == 0)
         {
             itemListObj = Instantiate(equipItemList);
 
@@ -597,7 +597,7 @@ public class ItemManager : MonoBehaviour
         itemListObj.transform.Find("itemName").GetComponent<Text>().text = itemData.itemDetail.item_name;
 
         // 説明文貼り付け
-        itemListObj.transform.Find("description").GetComponent<Text>().text = itemData.itemDetail.description.ToString();
+        itemListObj.transform.Find("description").GetComponent<Text>().text = itemData.itemDetail.description;
     }
 
     /// <summary>
@@ -1203,7 +1203,7 @@ public class ItemManager : MonoBehaviour
         {
             // Counts with the same item_type comparison that CreateItemTypeList uses for its
             // split.
-            if ((int)((SaveData.MyItemData)gameData.itemList[i]).itemDetail.item_type == (int)itemType)
+            if (((SaveData.MyItemData)gameData.itemList[i]).itemDetail.item_type == (int)itemType)
             {
                 cnt++;
             }

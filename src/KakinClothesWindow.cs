@@ -134,7 +134,6 @@ public class KakinClothesWindow : KakinWindow {
 		}
 		//カーテンはおろす(引く)
 		Hashtable param = new Hashtable ();
-		param = new Hashtable ();
 		param.Add ("x", -100.0f);
 		param.Add ("time", 0.2f);
 		param.Add ("islocal", true);
@@ -196,7 +195,6 @@ public class KakinClothesWindow : KakinWindow {
 	private void CurtainOpen() {
 
 		Hashtable param = new Hashtable ();
-		param = new Hashtable ();
 		param.Add ("x", -320.0f);
 		param.Add ("time", 0.2f);
 		param.Add ("islocal", true);

@@ -201,7 +201,7 @@ public class ShopManager : MonoBehaviour {
 			objAlert.GetComponent<ShopAlert>().text.text = "お金が足りません。";
 		} else {
 			// A false result from IsItemMax is what shows the bag-full alert.
-			if(itemController.IsItemMax() == false) {
+			if(!itemController.IsItemMax()) {
 				GameObject objAlert = (GameObject)Instantiate(shortageAlert);
 				objAlert.transform.SetParent(gameObject.transform);
 				objAlert.transform.localScale = new Vector2(1.0f, 1.0f);

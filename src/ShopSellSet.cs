@@ -66,7 +66,7 @@ public class ShopSellSet : MonoBehaviour {
 
 		// Page p covers indices PAGE_ITEM_NUM*(p-1) up to but not including PAGE_ITEM_NUM*p. With
 		// a page size of 10, page 2 shows indices 10 to 19.
-		for(int i = (0 + Constant.PAGE_ITEM_NUM * (page - 1)); i < sellItemArray.Count; i++) {
+		for(int i = Constant.PAGE_ITEM_NUM * (page - 1); i < sellItemArray.Count; i++) {
 			if (i < (Constant.PAGE_ITEM_NUM * page)) {
 				GameObject citem;
 				if((sellItemArray[i] as SaveData.MyItemData).itemDetail.item_type == 0) {
@@ -138,7 +138,7 @@ public class ShopSellSet : MonoBehaviour {
 	void ViewOthreItemData(GameObject itemListObj, SaveData.MyItemData itemData) {
 		itemListObj.transform.Find("icon").GetComponent<Image>().sprite = Resources.Load<Sprite>(Constant.ICON_ITEM_DIR + itemData.itemDetail.icon);
 		itemListObj.transform.Find("itemName").GetComponent<Text>().text = itemData.itemDetail.item_name;
-		itemListObj.transform.Find("description").GetComponent<Text>().text = itemData.itemDetail.description.ToString();
+		itemListObj.transform.Find("description").GetComponent<Text>().text = itemData.itemDetail.description;
 		itemListObj.transform.Find("price").GetComponent<Text>().text = itemData.itemDetail.selling_price.ToString("n0");
 	}
 }
