@@ -23,7 +23,7 @@ public class AlbumEndingReplay : MonoBehaviour {
 	public void ReplayEnding (int no, string girlName) {
 		int localType = GameObject.FindGameObjectWithTag ("GameData").GetComponent<LocalizeData> ().localType;
 		EndingData.Param p = endingData.sheets [localType].list [no];
-		endingBg.sprite = Resources.Load<Sprite> ("Ending/" + p.ending_background);
+		endingBg.sprite = Resources.Load<Sprite> (Constant.ENDING_GRAPHIC_DIR + p.ending_background);
 		pages = p.message.Replace ("[娘]", girlName).Split (',');
 		page = 0;
 		endingText.text = pages [page];

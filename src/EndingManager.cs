@@ -41,7 +41,7 @@ public class EndingManager : MonoBehaviour
 	private LocalizeData localize;
 	private int[] specialEndingLine= {18,19,20,21,22};
 	private int unlockEnding;
-	private int[,] normalEnding = {{1,2,3,4,5},{6,7,8,9,10},{11,12,13,14,15}};
+	private int[,] normalEnding = {{KNIGHT_END,MAGICIAN_END,BARD_END,PRIEST_END,DETECTIVE_END},{GENERAL_END,MAGE_END,MODEL_END,BISHOP_END,RANGER_END},{PALADIN_END,COURT_MAGICIAN_END,DANCER_END,ARCH_BISHOP_END,ASSASSIN_END}};
 	private string endingName;
 	private Text endingNameTxt;
 
@@ -94,7 +94,7 @@ public class EndingManager : MonoBehaviour
 		// The ending id doubles as the row index into the localized sheet, so rows 0 to 23 must
 		// stay in the same order as the ending constants.
 		EndingData.Param p = endingData.sheets[ localize.localType].list [endingLine];
-		endingBg.sprite = Resources.Load<Sprite>("Ending/" + p.ending_background);
+		endingBg.sprite = Resources.Load<Sprite>(Constant.ENDING_GRAPHIC_DIR + p.ending_background);
 		endingName = p.end_message;
 
 		string[] textbuff;

@@ -27,9 +27,9 @@ public class InfoBoardManager : MonoBehaviour {
 		string urlstr = string.Empty;                
 		
 		//リリース情報
-		urlstr = "http://203.0.113.10:10080/pokega/normal/data_pokega/android_new_info.txt";
-		koukoku_description_file = "http://203.0.113.10:10080/pokega/normal/data_pokega/koukoku/android_koukoku_info.txt";
-		koukoku_url_file = "http://203.0.113.10:10080/pokega/normal/data_pokega/koukoku/android_koukoku_url.txt";
+		urlstr = Constant.NEW_INFO_FILE_ANDROID;
+		koukoku_description_file = Constant.KOUKOKU_DESC_FILE_ANDROID;
+		koukoku_url_file = Constant.KOUKOKU_URL_FILE_ANDROID;
 		
 		// Started by method name, so StopCoroutine can stop it with the same string.
 		StartCoroutine ("GetInfoForNetwork",urlstr);

@@ -15,9 +15,9 @@ public class PagerButton : MonoBehaviour {
 //	Start:アイテムマネージャを取得
 //  **********************************************************************
 	void Start () {
-		// Looked up by the literal name "ItemWindow" in Start, so that object must already exist
+		// Looked up by name (GO_MAIN_ITEM_WINDOW) in Start, so that object must already exist
 		// when this button starts.
-		itemManager = GameObject.Find ("ItemWindow").GetComponent<ItemManager>();
+		itemManager = GameObject.Find (Constant.GO_MAIN_ITEM_WINDOW).GetComponent<ItemManager>();
 
 	}
 

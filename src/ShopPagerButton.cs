@@ -11,7 +11,7 @@ public class ShopPagerButton : MonoBehaviour {
 
 	void Start()
 	{
-		shopManager = GameObject.Find("ShopWindow").GetComponent<ShopManager>();
+		shopManager = GameObject.Find(Constant.GO_MAIN_SHOP_WINDOW).GetComponent<ShopManager>();
 		shopSellSet = GameObject.Find("SellSet").GetComponent<ShopSellSet>();
 	}
 

@@ -27,7 +27,7 @@ public class ShopSellSet : MonoBehaviour {
 		game = GameObject.FindGameObjectWithTag("GameData");
 		localize = game.GetComponent<LocalizeData>();
 		gameData = game.GetComponent<GameData>();
-		shopManager = GameObject.Find("ShopWindow").GetComponent<ShopManager>();
+		shopManager = GameObject.Find(Constant.GO_MAIN_SHOP_WINDOW).GetComponent<ShopManager>();
 
 		CreateSellItem();
 		// This runs in Awake during Instantiate, before ShopManager parents or deactivates the
